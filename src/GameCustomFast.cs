@@ -48,7 +48,6 @@ public class GameCustomFast : MonoBehaviour
             interval_time = x;
         }
 
-        timer += Time.deltaTime;
         moveDown();
         scoreTimer();
         if (isDefeat())
@@ -90,8 +89,6 @@ public class GameCustomFast : MonoBehaviour
     {
         if (!GamePlayingData.isPuase)
         {
-            // Adds deltaTime a second time per frame, so the wave timer runs twice as fast as real
-            // time.
             timer += Time.deltaTime;
             score_text.text = "" + GamePlayingData.fast_core;
         }

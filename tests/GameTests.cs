@@ -238,8 +238,10 @@ public class GameTests
         Do("click startGame", "click playWithFast");
         Assert.StartsWith("消除方块获得分数", TextOf("tips"));
         Assert.Equal("100", TextOf("score"));
-        Do("click leadBtn", "wait 8");
+        Do("click leadBtn", "wait 1.5");
         var blocks = Find("parent_down").transform;
+        Assert.Equal(0, blocks.childCount);
+        Do("wait 10.5");
         Assert.True(blocks.childCount > 0);
         Assert.True(blocks.position.y < -7);
         Do("hit block(Clone) ball(Clone)");
