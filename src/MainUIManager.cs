@@ -66,8 +66,7 @@ public class MainUIManager : MonoBehaviour
         GamePlayingData.isPuase = true;
         pausePanel.SetActive(true);
         AudioManager.Instance.playUIMusic();
-        // Pausing sets timeScale to 0, which also cancels the speed-up until continueGame resets
-        // it to 1.
+        // Pausing sets timeScale to 0 until continueGame restores it, with the speed-up if it is on.
         Time.timeScale = 0;
 
         //随机显示暂停文本
@@ -129,7 +128,7 @@ public class MainUIManager : MonoBehaviour
 
         AudioManager.Instance.playUIMusic();
 
-        Time.timeScale = 1;
+        Time.timeScale = GamePlayingData.isSpeedUp ? 1.5f : 1;
     }
 
 
