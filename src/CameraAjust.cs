@@ -21,12 +21,7 @@ public class CameraAjust : MonoBehaviour
     private void init()
     {
         float orthographicSizeOriginal = 20f;
-        float width = (float) Screen.width;
-        float height = (float) Screen.height;
-
-        float size = camera1.orthographicSize;
         float ratio = Screen.width * 1f / Screen.height;
-        size = orthographicSizeOriginal / (2 * ratio);
-        camera1.orthographicSize = size;
+        camera1.orthographicSize = orthographicSizeOriginal / (2 * ratio);
     }
 }

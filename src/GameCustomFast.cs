@@ -28,7 +28,7 @@ public class GameCustomFast : MonoBehaviour
         GamePlayingData.fast_max_score_now = 100;
         // The level timer is off in arcade mode, where points are the score.
         this.GetComponent<TimerManager>().enabled = false;
-        score_text.GetComponent<Text>().text = "" + GamePlayingData.fast_core;
+        score_text.text = "" + GamePlayingData.fast_core;
     }
 
 
@@ -44,8 +44,7 @@ public class GameCustomFast : MonoBehaviour
             timer = 0;
             // Next wave comes after 2 to 5 whole seconds; the upper bound of Random.Range for ints
             // is exclusive.
-            int x = Random.Range(2, 6);
-            interval_time = x;
+            interval_time = Random.Range(2, 6);
         }
 
         moveDown();
