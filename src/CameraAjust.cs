@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class CameraAjust : MonoBehaviour
 {
-    private Camera camera1;
+    private Camera mainCamera;
 
     private void Awake()
     {
-        camera1 = Camera.main;
+        mainCamera = Camera.main;
         init();
     }
 
@@ -22,6 +22,6 @@ public class CameraAjust : MonoBehaviour
     {
         float orthographicSizeOriginal = 20f;
         float ratio = Screen.width * 1f / Screen.height;
-        camera1.orthographicSize = orthographicSizeOriginal / (2 * ratio);
+        mainCamera.orthographicSize = orthographicSizeOriginal / (2 * ratio);
     }
 }

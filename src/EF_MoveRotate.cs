@@ -14,7 +14,7 @@ public class EF_MoveRotate : MonoBehaviour
     void Update()
     {
         // Rotation halts while paused even if timeScale is not zero.
-        if (GamePlayingData.isPuase)
+        if (GamePlayingData.isPaused)
         {
             return;
         }

@@ -11,7 +11,7 @@ public class EF_MoveStraight : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (GamePlayingData.isPuase)
+        if (GamePlayingData.isPaused)
         {
             return;
         }

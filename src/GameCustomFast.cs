@@ -24,17 +24,17 @@ public class GameCustomFast : MonoBehaviour
         }
 
         // Arcade starts at 100 points; the run is lost once the score drops below zero.
-        GamePlayingData.fast_core = 100;
+        GamePlayingData.fast_score = 100;
         GamePlayingData.fast_max_score_now = 100;
         // The level timer is off in arcade mode, where points are the score.
         this.GetComponent<TimerManager>().enabled = false;
-        score_text.text = "" + GamePlayingData.fast_core;
+        score_text.text = "" + GamePlayingData.fast_score;
     }
 
 
     void Update()
     {
-        if (GamePlayingData.isPuase)
+        if (GamePlayingData.isPaused)
         {
             return;
         }
@@ -86,15 +86,15 @@ public class GameCustomFast : MonoBehaviour
     //计时器
     public void scoreTimer()
     {
-        if (!GamePlayingData.isPuase)
+        if (!GamePlayingData.isPaused)
         {
             timer += Time.deltaTime;
-            score_text.text = "" + GamePlayingData.fast_core;
+            score_text.text = "" + GamePlayingData.fast_score;
         }
     }
 
     public bool isDefeat()
     {
-        return GamePlayingData.fast_core < 0;
+        return GamePlayingData.fast_score < 0;
     }
 }

@@ -36,7 +36,7 @@ public class GameManagerMy : MonoBehaviour
         // Resets state from a previous scene, since timeScale and GamePlayingData statics survive
         // scene loads. The game stays paused until startGame.
         Time.timeScale = 1f;
-        GamePlayingData.isPuase = true;
+        GamePlayingData.isPaused = true;
         GamePlayingData.number_now = 0;
         chooseCustom();
     }
@@ -50,7 +50,7 @@ public class GameManagerMy : MonoBehaviour
         PosPlayer.SetActive(false);
 
         Time.timeScale = 1;
-        GamePlayingData.isPuase = false;
+        GamePlayingData.isPaused = false;
     }
 
     //游戏失败

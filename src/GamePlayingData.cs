@@ -5,11 +5,11 @@ public class GamePlayingData : MonoBehaviour
     /// <summary>
     /// Static, so values persist across scene loads until reset explicitly.
     /// </summary>
-    public static int fast_core = 0;
+    public static int fast_score = 0;
     
     public static int fast_max_score_now = 0;
     
-    public static bool isPuase = false;
+    public static bool isPaused = false;
 
     public static bool isSpeedUp = false;
     

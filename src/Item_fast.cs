@@ -14,11 +14,11 @@ public class Item_fast : MonoBehaviour
         // costs a point instead.
         if (!isDamaged && other.gameObject.tag.Equals("Player"))
         {
-            GamePlayingData.fast_core++;
+            GamePlayingData.fast_score++;
             AudioManager.Instance.playItemDestroy();
-            if (GamePlayingData.fast_max_score_now < GamePlayingData.fast_core)
+            if (GamePlayingData.fast_max_score_now < GamePlayingData.fast_score)
             {
-                GamePlayingData.fast_max_score_now = GamePlayingData.fast_core;
+                GamePlayingData.fast_max_score_now = GamePlayingData.fast_score;
             }
 
             Destroy(gameObject);
@@ -28,7 +28,7 @@ public class Item_fast : MonoBehaviour
 
         if (!isDamaged && other.gameObject.tag.Equals("failWall"))
         {
-            GamePlayingData.fast_core--;
+            GamePlayingData.fast_score--;
             AudioManager.Instance.playItemDestroy();
             Destroy(gameObject);
         }

@@ -63,7 +63,7 @@ public class MainUIManager : MonoBehaviour
 
     public void pause()
     {
-        GamePlayingData.isPuase = true;
+        GamePlayingData.isPaused = true;
         pausePanel.SetActive(true);
         AudioManager.Instance.playUIMusic();
         // Pausing sets timeScale to 0 until continueGame restores it, with the speed-up if it is on.
@@ -122,7 +122,7 @@ public class MainUIManager : MonoBehaviour
 
     public void continueGame()
     {
-        GamePlayingData.isPuase = false;
+        GamePlayingData.isPaused = false;
 
         pausePanel.SetActive(false);
 
@@ -138,7 +138,7 @@ public class MainUIManager : MonoBehaviour
         // The second Text under the board receives the time; the child order matters.
         victoryBoard.GetComponentsInChildren<Text>()[1].text =
             "" + (int) TimerManager.Instance.timer + "'";
-        GamePlayingData.isPuase = true;
+        GamePlayingData.isPaused = true;
         pausePanel.SetActive(true);
         // A finished run hides "continue", leaving only exit options on the pause panel.
         pausePanel.transform.Find("continue").gameObject.SetActive(false);
@@ -149,7 +149,7 @@ public class MainUIManager : MonoBehaviour
     {
         defeatBoard.SetActive(true);
         defeatBoard.GetComponentsInChildren<Text>()[0].text = "Defeat";
-        GamePlayingData.isPuase = true;
+        GamePlayingData.isPaused = true;
         pausePanel.SetActive(true);
         pausePanel.transform.Find("continue").gameObject.SetActive(false);
     }
@@ -162,7 +162,7 @@ public class MainUIManager : MonoBehaviour
         var go = defeatBoard.transform.GetChild(1).gameObject;
         go.SetActive(true);
         go.GetComponent<Text>().text = GamePlayingData.fast_max_score_now + "'";
-        GamePlayingData.isPuase = true;
+        GamePlayingData.isPaused = true;
         pausePanel.SetActive(true);
         pausePanel.transform.Find("continue").gameObject.SetActive(false);
         

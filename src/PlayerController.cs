@@ -10,11 +10,11 @@ public class PlayerController : MonoBehaviour
 
     private Vector3 pointUp;
 
-    private Camera camera1;
+    private Camera mainCamera;
 
     void Start()
     {
-        camera1 = Camera.main;
+        mainCamera = Camera.main;
     }
 
 
@@ -24,7 +24,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (GamePlayingData.isPuase)
+        if (GamePlayingData.isPaused)
         {
             return;
         }
@@ -39,8 +39,8 @@ public class PlayerController : MonoBehaviour
             // Taps over UI elements place no blocker.
             if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
             {
-                setObstracleTrue();
-                pointDown = camera1.ScreenToWorldPoint(Input.mousePosition);
+                setObstacleTrue();
+                pointDown = mainCamera.ScreenToWorldPoint(Input.mousePosition);
                 // z is set to 0 so the blocker lies on the 2D physics plane rather than at camera
                 // depth.
                 prefabObstacle[useObstacleIndex].transform.position = new Vector3(pointDown.x, pointDown.y, 0);
@@ -56,7 +56,7 @@ public class PlayerController : MonoBehaviour
     /// <summary>
     /// Only the selected blocker is active; all others are hidden.
     /// </summary>
-    private void setObstracleTrue()
+    private void setObstacleTrue()
     {
         for (int i = 0; i < prefabObstacle.Length; i++)
         {

@@ -25,7 +25,7 @@ public class TimerManager : MonoBehaviour
     void Update()
     {
         // Scaled time, so the timer stops on pause and runs 1.5 times as fast on speed-up.
-        if (GamePlayingData.isPuase)
+        if (GamePlayingData.isPaused)
         {
             return;
         }

@@ -249,7 +249,7 @@ public class GameTests
         Do("hit block(Clone) failWall");
         Assert.Equal("100", TextOf("score"));
         Assert.Null(Find("defeatBoard"));
-        GamePlayingData.fast_core = 0;
+        GamePlayingData.fast_score = 0;
         Do("hit block(Clone) failWall");
         Assert.Equal("101'", TextOf("best"));
         Assert.Equal(101, PlayerPrefs.GetInt("key_save_fast"));
